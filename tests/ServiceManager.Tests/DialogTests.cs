@@ -80,7 +80,7 @@ namespace CMT.Web.ServiceManager.Tests
             {
                 FormDriver.Get<ComboBox>(form, "comboBoxPort").SelectedItem = "9990";
                 string asked = FormDriver.AnswerMessageBox(DialogResult.Cancel, () => FormDriver.Get<Button>(form, "buttonExitSm").PerformClick());
-                Assert.Equal("The selected port has not been applied. Exit anyway?", asked);
+                Assert.Equal(FormDriver.Text("TSmExitConfirm"), asked);
                 Assert.True(form.Visible);
 
                 FormDriver.Get<ComboBox>(form, "comboBoxPort").SelectedItem = "9998";

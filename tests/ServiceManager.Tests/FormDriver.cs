@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Motorola.CommonTool.ResourceManager;
 using Xunit;
 
 // The tests bind ports and write the data files, so none runs beside another.
@@ -66,6 +67,11 @@ namespace CMT.Web.ServiceManager.Tests
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
             }
+        }
+
+        public static string Text(string key)
+        {
+            return ResourceServiceSingleton.LanguageResource().GetString(key, "Fen_us");
         }
 
         public static T Get<T>(ServiceManager form, string field)
