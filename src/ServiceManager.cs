@@ -191,7 +191,7 @@ namespace CMT.Web.ServiceManager
         /// </summary>
         private void buttonExitSm_Click(object sender, EventArgs e)
         {
-            if (comboBoxPort.SelectedItem.ToString() != CurrentPort)
+            if (comboBoxPort.SelectedItem != null && comboBoxPort.SelectedItem.ToString() != CurrentPort)
             {
                 if (MessageBox.Show(this, resSevr.GetString(STREXITCONFIRM,CurrentLang), resSevr.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     Application.Exit();
@@ -229,6 +229,7 @@ namespace CMT.Web.ServiceManager
             }
             catch (Exception ex)
             {
+                UpdateStatus(false);
                 MessageBox.Show(this, resSevr.GetString(STRSTARTERROR,CurrentLang) ,resSevr.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 LogManager.GetLogger("GUI_Logger").Error("[SM] Restart Service error [{0}]", ex.ToString());
             }
@@ -296,6 +297,8 @@ namespace CMT.Web.ServiceManager
             }
             else
             {
+                // A service stopped before the failure is started again; the stop error is shown.
+                StartService(ref message);
                 message = STRSTOPERROR;
             }
 

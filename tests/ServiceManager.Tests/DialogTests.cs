@@ -87,6 +87,14 @@ namespace CMT.Web.ServiceManager.Tests
                 Assert.Null(FormDriver.AnswerMessageBox(DialogResult.Cancel, () => FormDriver.Call(form, "ProcessDialogKey", Keys.Escape)));
                 Assert.True(form.IsDisposed);
             });
+
+            // A configured port outside the reserve list leaves nothing selected: Esc still exits.
+            FormDriver.WriteConfig("Fen_us", "127.0.0.1:8080", "9989");
+            FormDriver.WithDialog(form =>
+            {
+                Assert.Null(FormDriver.AnswerMessageBox(DialogResult.Cancel, () => FormDriver.Call(form, "ProcessDialogKey", Keys.Escape)));
+                Assert.True(form.IsDisposed);
+            });
         }
     }
 }

@@ -98,6 +98,17 @@ namespace CMT.Web.ServiceManager.Tests
             FormDriver.WithDialog(form => Assert.Equal(FormDriver.Text("TErrStopError"), Restart(form, "9998")));
         }
 
+        [Fact]
+        public void RestartWithNoPortSelectedAnswersTheErrorAndEnablesTheDialogAgain()
+        {
+            FormDriver.WriteConfig("Fen_us", "127.0.0.1:8080", "9989");
+            FormDriver.WithDialog(form =>
+            {
+                Assert.Equal(FormDriver.Text("TErrGuiData"), Restart(form, null));
+                Assert.True(FormDriver.Get<Button>(form, "buttonExitSm").Enabled);
+            });
+        }
+
         [Theory]
         [InlineData(true, "", "TSmSaveSuccess", "localsystem")]
         [InlineData(false, "WORKGROUP\\root", "TSmSaveSuccess", "WORKGROUP\\root")]
