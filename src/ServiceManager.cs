@@ -65,7 +65,7 @@ namespace CMT.Web.ServiceManager
         private const int RETRYCOUNT = 60;
         private const char IPSPLIT = ':';
 
-        private static IResourceService resSevr = ResourceServiceSingleton.LanguageResource();
+        private static IResourceService resService = ResourceServiceSingleton.LanguageResource();
 
         private string CurrentPort = DEFAULTPORT;
         private string CurrentLang = "Fen_us";
@@ -108,19 +108,19 @@ namespace CMT.Web.ServiceManager
             WebConfig.Start();
             CurrentLang = WebConfig.GetFieldValue(WebConfig.IDCLANGUAGE);
 
-            labelSm.Text = resSevr.GetString(STRLABELSM, CurrentLang);
-            labelSmPort.Text = resSevr.GetString(STRLABELSMPORT, CurrentLang);
+            labelSm.Text = resService.GetString(STRLABELSM, CurrentLang);
+            labelSmPort.Text = resService.GetString(STRLABELSMPORT, CurrentLang);
 
-            buttonExitSm.Text = resSevr.GetString(STRBTNEXIT, CurrentLang);
-            buttonResartService.Text = resSevr.GetString(STRBTNRESTART, CurrentLang);
+            buttonExitSm.Text = resService.GetString(STRBTNEXIT, CurrentLang);
+            buttonResartService.Text = resService.GetString(STRBTNRESTART, CurrentLang);
             
-            this.Text = resSevr.GetString(STRTITLE,CurrentLang) ;
-            lklAdvancedSetting.Text = resSevr.GetString(STRBTNADVSETTING, CurrentLang);
-            groupLogon.Text = resSevr.GetString(STRGROUPLOGON, CurrentLang);
-            radioLocalSys.Text = resSevr.GetString(STRRADIOLOCALSYS, CurrentLang); 
-            radioUserAcc.Text = resSevr.GetString(STRRADIOACCOUNT, CurrentLang);
-            labelPassword.Text = resSevr.GetString(STRLABELPWD, CurrentLang);
-            buttonSaveRestart.Text = resSevr.GetString(STRBTNSAVEANDRESTART, CurrentLang);
+            this.Text = resService.GetString(STRTITLE,CurrentLang) ;
+            lklAdvancedSetting.Text = resService.GetString(STRBTNADVSETTING, CurrentLang);
+            groupLogon.Text = resService.GetString(STRGROUPLOGON, CurrentLang);
+            radioLocalSys.Text = resService.GetString(STRRADIOLOCALSYS, CurrentLang); 
+            radioUserAcc.Text = resService.GetString(STRRADIOACCOUNT, CurrentLang);
+            labelPassword.Text = resService.GetString(STRLABELPWD, CurrentLang);
+            buttonSaveRestart.Text = resService.GetString(STRBTNSAVEANDRESTART, CurrentLang);
 
             // The agent setting is expected as "ip:port". Anything that does not split into
             // exactly two parts is rewritten to the loopback address with the default port.
@@ -193,7 +193,7 @@ namespace CMT.Web.ServiceManager
         {
             if (comboBoxPort.SelectedItem != null && comboBoxPort.SelectedItem.ToString() != CurrentPort)
             {
-                if (MessageBox.Show(this, resSevr.GetString(STREXITCONFIRM,CurrentLang), resSevr.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                if (MessageBox.Show(this, resService.GetString(STREXITCONFIRM,CurrentLang), resService.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     Application.Exit();
             }
             else
@@ -219,18 +219,18 @@ namespace CMT.Web.ServiceManager
 
                 if (sucess)
                 {
-                    MessageBox.Show(this, resSevr.GetString(message,CurrentLang), resSevr.GetString(STRTITLE,CurrentLang));
+                    MessageBox.Show(this, resService.GetString(message,CurrentLang), resService.GetString(STRTITLE,CurrentLang));
                 }
                 else
                 {
-                    MessageBox.Show(this, resSevr.GetString(message, CurrentLang), resSevr.GetString(STRTITLE, CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, resService.GetString(message, CurrentLang), resService.GetString(STRTITLE, CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
             catch (Exception ex)
             {
                 UpdateStatus(false);
-                MessageBox.Show(this, resSevr.GetString(STRSTARTERROR,CurrentLang) ,resSevr.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, resService.GetString(STRSTARTERROR,CurrentLang) ,resService.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 LogManager.GetLogger("GUI_Logger").Error("[SM] Restart Service error [{0}]", ex.ToString());
             }
             finally
@@ -533,12 +533,12 @@ namespace CMT.Web.ServiceManager
 
                 if (string.IsNullOrEmpty(account))
                 {
-                    MessageBox.Show(this, resSevr.GetString(STRACCOUNTEMPTY, CurrentLang), resSevr.GetString(STRTITLE, CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, resService.GetString(STRACCOUNTEMPTY, CurrentLang), resService.GetString(STRTITLE, CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 else if(!reg.IsMatch(account))
                 {
-                    MessageBox.Show(this,resSevr.GetString(STRACCOUNTFORMATERROR,CurrentLang) , resSevr.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this,resService.GetString(STRACCOUNTFORMATERROR,CurrentLang) , resService.GetString(STRTITLE,CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 else
@@ -552,7 +552,7 @@ namespace CMT.Web.ServiceManager
             if (!ChangeServiceConfig(arg,ref message))
             {
                
-                MessageBox.Show(this, resSevr.GetString(message, CurrentLang), resSevr.GetString(STRTITLE, CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, resService.GetString(message, CurrentLang), resService.GetString(STRTITLE, CurrentLang), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
