@@ -87,7 +87,7 @@ namespace CMT.Web.ServiceManager
         private Label labelSm;
         private ComboBox comboBoxPort;
         private Label labelSmPort;
-        private Button buttonResartService;
+        private Button buttonRestartService;
         private Button buttonExitSm;
         private LinkLabel lklAdvancedSetting;
         private GroupBox groupLogon;
@@ -112,7 +112,7 @@ namespace CMT.Web.ServiceManager
             labelSmPort.Text = resService.GetString(STRLABELSMPORT, CurrentLang);
 
             buttonExitSm.Text = resService.GetString(STRBTNEXIT, CurrentLang);
-            buttonResartService.Text = resService.GetString(STRBTNRESTART, CurrentLang);
+            buttonRestartService.Text = resService.GetString(STRBTNRESTART, CurrentLang);
             
             this.Text = resService.GetString(STRTITLE,CurrentLang) ;
             lklAdvancedSetting.Text = resService.GetString(STRBTNADVSETTING, CurrentLang);
@@ -202,7 +202,7 @@ namespace CMT.Web.ServiceManager
             }
         }
 
-        private void buttonResartService_Click(object sender, EventArgs e)
+        private void buttonRestartService_Click(object sender, EventArgs e)
         {
             try
             {
@@ -213,11 +213,11 @@ namespace CMT.Web.ServiceManager
                 string message = string.Empty;
                 // The message key is filled in on both success and failure and is shown through
                 // the resources.
-                bool sucess = RestartService(ref message);
+                bool success = RestartService(ref message);
 
                 UpdateStatus(false);
 
-                if (sucess)
+                if (success)
                 {
                     MessageBox.Show(this, resService.GetString(message,CurrentLang), resService.GetString(STRTITLE,CurrentLang));
                 }
@@ -475,7 +475,7 @@ namespace CMT.Web.ServiceManager
         {
             SuspendLayout();
             
-            buttonResartService.Enabled = !status;
+            buttonRestartService.Enabled = !status;
             
             buttonExitSm.Enabled = !status;
             buttonSaveRestart.Enabled = !status;
@@ -558,7 +558,7 @@ namespace CMT.Web.ServiceManager
 
             // Restarts through the normal path, so the new logon and any port change in the combo
             // box take effect together.
-            buttonResartService.PerformClick();
+            buttonRestartService.PerformClick();
         }
 
         /// <summary>
@@ -639,7 +639,7 @@ namespace CMT.Web.ServiceManager
             this.labelSm = new System.Windows.Forms.Label();
             this.comboBoxPort = new System.Windows.Forms.ComboBox();
             this.labelSmPort = new System.Windows.Forms.Label();
-            this.buttonResartService = new System.Windows.Forms.Button();
+            this.buttonRestartService = new System.Windows.Forms.Button();
             this.buttonExitSm = new System.Windows.Forms.Button();
             this.lklAdvancedSetting = new System.Windows.Forms.LinkLabel();
             this.groupLogon = new System.Windows.Forms.GroupBox();
@@ -689,16 +689,16 @@ namespace CMT.Web.ServiceManager
             this.labelSmPort.TabIndex = 2;
             this.labelSmPort.Text = "CPS Service Port Number";
             // 
-            // buttonResartService
+            // buttonRestartService
             // 
-            this.buttonResartService.AutoSize = true;
-            this.buttonResartService.Location = new System.Drawing.Point(15, 110);
-            this.buttonResartService.Name = "buttonResartService";
-            this.buttonResartService.Size = new System.Drawing.Size(150, 30);
-            this.buttonResartService.TabIndex = 2;
-            this.buttonResartService.Text = "Restart CPS Service";
-            this.buttonResartService.UseVisualStyleBackColor = true;
-            this.buttonResartService.Click += new System.EventHandler(this.buttonResartService_Click);
+            this.buttonRestartService.AutoSize = true;
+            this.buttonRestartService.Location = new System.Drawing.Point(15, 110);
+            this.buttonRestartService.Name = "buttonRestartService";
+            this.buttonRestartService.Size = new System.Drawing.Size(150, 30);
+            this.buttonRestartService.TabIndex = 2;
+            this.buttonRestartService.Text = "Restart CPS Service";
+            this.buttonRestartService.UseVisualStyleBackColor = true;
+            this.buttonRestartService.Click += new System.EventHandler(this.buttonRestartService_Click);
             // 
             // buttonExitSm
             // 
@@ -799,7 +799,7 @@ namespace CMT.Web.ServiceManager
             // 
             // ServiceManager
             // 
-            this.AcceptButton = this.buttonResartService;
+            this.AcceptButton = this.buttonRestartService;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.Control;
@@ -809,7 +809,7 @@ namespace CMT.Web.ServiceManager
             this.Controls.Add(this.groupLogon);
             this.Controls.Add(this.lklAdvancedSetting);
             this.Controls.Add(this.buttonExitSm);
-            this.Controls.Add(this.buttonResartService);
+            this.Controls.Add(this.buttonRestartService);
             this.Controls.Add(this.labelSmPort);
             this.Controls.Add(this.comboBoxPort);
             this.Controls.Add(this.labelSm);

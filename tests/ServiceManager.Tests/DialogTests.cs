@@ -26,7 +26,7 @@ namespace CMT.Web.ServiceManager.Tests
                 {
                     Assert.Equal("Title from file", form.Text);
                     Assert.Equal("Tip from file", FormDriver.Get<Label>(form, "labelSm").Text);
-                    Assert.Equal("Restart from file", FormDriver.Get<Button>(form, "buttonResartService").Text);
+                    Assert.Equal("Restart from file", FormDriver.Get<Button>(form, "buttonRestartService").Text);
                     ComboBox ports = FormDriver.Get<ComboBox>(form, "comboBoxPort");
                     Assert.Equal("9998", ports.SelectedItem);
                     Assert.Contains("9990", ports.Items.Cast<object>());
