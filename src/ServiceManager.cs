@@ -69,7 +69,7 @@ namespace CMT.Web.ServiceManager
 
         private string CurrentPort = DEFAULTPORT;
         private string CurrentLang = "Fen_us";
-        private static string INITXML = System.AppDomain.CurrentDomain.BaseDirectory + "..\\\\data\\\\config\\\\init.xml";
+        private static string INITXML = System.AppDomain.CurrentDomain.BaseDirectory + "..\\data\\config\\init.xml";
         private string CurrentService = "WebCPSService";
         private string CurrentServerPort = DEFAULTSERVERPORT;
 
