@@ -543,7 +543,7 @@ namespace CMT.Web.ServiceManager
                 }
                 else
                 {
-                    arg = "config " + CurrentService + " obj= " + QuoteArgument(textAccount.Text.Trim()) + " password= " + QuoteArgument(textPassword.Text);
+                    arg = "config " + CurrentService + " obj= " + QuoteArgument(account) + " password= " + QuoteArgument(password);
                 }
 
             }
